@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test plays typed lines through the example's levels and reads what the game prints.
+public class JobTests {
+
+	StringWriter output = new StringWriter();
+
+	public JobTests () {
+		Console.SetOut(output);
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "PiojoGoool.prefs");
+		GUIController.isInGame = false;
+		Program.Open();
+	}
+
+	string Play (params string[] lines) {
+		output.GetStringBuilder().Clear();
+		foreach (string line in lines) Program.Play(line);
+		return output.ToString();
+	}
+
+	[Fact]
+	public void SplashLoadsPenaltyAfterTwoSeconds () {
+		Assert.DoesNotContain("level: Penalty", Play("wait 1.9"));
+		Assert.Contains("level: Penalty", Play("wait 0.2"));
+	}
+}
