@@ -71,12 +71,13 @@ public class Program {
 		swipe.balon = ball;
 		swipe.posiciones = targets.Select(t => t.transform).ToArray();
 
-		// The keeper's box stands on the shot line, the goal's around the targets.
+		// The keeper's box stands on the shot line; the goal's trigger and its net, around the targets.
 		GameObject keeper = Box("Keeper", "Portero", 2, 2, 1, true);
 		keeper.AddComponent<Animator>();
 		keeper.AddComponent<GoalkeeperController>();
-		GameObject goal = Box("Goal", "Porteria", 4, 10, 2, true);
-		return new[] { gui, piojo }.Concat(balls).Concat(targets).Concat(new[] { swipe.gameObject, keeper, goal }).ToArray();
+		GameObject goal = Box("Goal", "Porteria", 4, 10, 2, true), net = Box("Net", "Untagged", 4, 10, 2, false);
+		net.AddComponent<PorteriaController>();
+		return new[] { gui, piojo }.Concat(balls).Concat(targets).Concat(new[] { swipe.gameObject, keeper, goal, net }).ToArray();
 	}
 
 	static GameObject Place (string name, float x, float z) {

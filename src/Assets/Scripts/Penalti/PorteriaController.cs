@@ -12,7 +12,7 @@ public class PorteriaController : MonoBehaviour {
 	
 	}
 
-	void OncollisionEnter (Collision col)
+	void OnCollisionEnter (Collision col)
 	{
 		col.rigidbody.isKinematic = true;
 		col.rigidbody.useGravity = false;
