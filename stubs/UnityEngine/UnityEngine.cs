@@ -311,8 +311,9 @@ namespace UnityEngine {
 		}
 
 		static void Physics () {
+			List<Collider> colliders = Components().OfType<Collider>().ToList();
 			foreach (Rigidbody r in Components().OfType<Rigidbody>()) {
-				foreach (Collider c in Components().OfType<Collider>()) {
+				foreach (Collider c in colliders) {
 					Vector3 d = r.transform.position - c.transform.position;
 					if (Math.Abs(d.x) * 2 > c.size.x || Math.Abs(d.y) * 2 > c.size.y || Math.Abs(d.z) * 2 > c.size.z) {
 						inside.Remove((c, r));
