@@ -54,16 +54,17 @@ public class JobTests {
 	}
 
 	[Theory]
-	[InlineData("swipe 640 100 640 400", 0)]
-	[InlineData("swipe 640 100 340 100", 1)]
-	[InlineData("swipe 640 100 940 100", 2)]
-	public void SwipeShootsTheSpinningBallButAShortOneDoesNot (string swipe, int target) {
+	[InlineData(0, "swipe 640 100 640 400")]
+	[InlineData(1, "swipe 640 100 340 100")]
+	[InlineData(2, "swipe 640 100 940 100")]
+	[InlineData(1, "swipe 640 100 340 400")]
+	[InlineData(1, "swipe 640 100 340 100", "swipe 640 100 640 400")]
+	public void SwipeShootsTheSpinningBallButAShortOneDoesNot (int target, params string[] swipes) {
 		Play("wait 2.1", "click 640 400", "swipe 640 100 670 130", "wait 0.2");
 		Transform ball = Object.FindObjectOfType<Player>().transform;
 		Assert.Equal(-6.469553f, ball.position.z);
-		Play(swipe, "wait 0.2");
-		Transform[] targets = Object.FindObjectOfType<SwipeDetector>().posiciones;
-		Assert.Equal(target, Enumerable.Range(0, 3).OrderBy(i => (targets[i].position - ball.position).magnitude).First());
+		Play(swipes.Append("wait 0.2").ToArray());
+		Assert.Equal(Object.FindObjectOfType<SwipeDetector>().posiciones[target].position.x, ball.position.x, 0.5f);
 		Assert.True(ball.eulerAngles.magnitude > 0);
 	}
 
@@ -111,10 +112,11 @@ public class JobTests {
 
 	[Fact]
 	public void EscapeLeavesTheGameThroughSplash () {
-		Play("wait 2.1", "click 640 400");
+		Play("wait 2.1", "click 640 400", "swipe 640 100 340 100");
 		Assert.Contains("level: Splash", Play("key Escape"));
 		Assert.False(GUIController.isInGame);
 		Assert.Contains("screen: x 0 | PiojoGoool", Play("wait 2.1"));
+		Assert.Contains("porteriaaaaaaa", Play("click 640 400", "swipe 640 100 340 100", "wait 0.3")); // the shot left in flight does not hold the next one
 	}
 
 	[Fact]

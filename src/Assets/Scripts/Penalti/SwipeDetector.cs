@@ -31,6 +31,7 @@ public class SwipeDetector : MonoBehaviour {
 		actCenter = false;
 		actLeft = false;
 		actRight = false;
+		canPlay = true;
 
 		bal = Instantiate(balon,new Vector3(-1.381166f, -0.2861111f,  -6.469553f), transform.rotation) as GameObject;
 	}
@@ -73,6 +74,9 @@ public class SwipeDetector : MonoBehaviour {
 				
 				//If TouchPhase ended, we detect a swipe
 			case TouchPhase.Ended:				
+				if(!canPlay)
+					break;
+
 				//Check Y axis
 				float swipeDistVertical = (new Vector3(0, touch.position.y, 0) - new Vector3(0, startPos.y, 0)).magnitude;
 				
@@ -117,16 +121,21 @@ public class SwipeDetector : MonoBehaviour {
 	void Up()
 	{
 		actCenter = true;
+		canPlay = false;
 
 	}
 
 	void Left()
 	{
 		actLeft = true;
+		actCenter = false;
+		canPlay = false;
 	}
 
 	void Right()
 	{
 		actRight = true;
+		actCenter = false;
+		canPlay = false;
 	}
 }
