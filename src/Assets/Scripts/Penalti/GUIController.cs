@@ -26,9 +26,9 @@ public class GUIController : MonoBehaviour {
 	private void Awake()
 	{
 		animPiojo = GetComponentInChildren<Animator>();
-		SetlivesPos();
+		SetLivesPos();
 		highScore = PlayerPrefs.GetInt("HighScore");
-		AdjustletSize ();
+		AdjustFontSize ();
 	}
 
 	// Use this for initialization
@@ -58,7 +58,7 @@ public class GUIController : MonoBehaviour {
 		
 	}
 	
-	private void SetlivesPos()
+	private void SetLivesPos()
 	{
 
 		livesBall = FindObjectsOfType(typeof(GUITexture)) as GUITexture[];
@@ -137,7 +137,7 @@ public class GUIController : MonoBehaviour {
 			{
 				isInGame = true;
 				AudioSource.PlayClipAtPoint(initSound, Vector2.zero, 1f);
-				SetlivesPos ();
+				SetLivesPos ();
 			}
 
 			GUI.Label(new Rect(Screen.width/2 - Screen.width/4, Screen.height/2 + Screen.height/6f, Screen.width/2, Screen.height/4),
@@ -147,7 +147,7 @@ public class GUIController : MonoBehaviour {
 		}
 	}
 
-	private void AdjustletSize()
+	private void AdjustFontSize()
 	{
 		mygS.label.fontSize = (Screen.width/2 * (Screen.height/4)) / sizeFont;
 		mygS.customStyles[0].fontSize = (Screen.width/2 * (Screen.height/4)) / sizeFont;
